@@ -204,9 +204,7 @@ public class ObjectSpawner : MonoBehaviour
             {
                 powerUpsRange = Random.Range(0, powerUpsAvailble);
                 spawnPowerUps(powerUpsRange);
-                // Power-ups reuse the pattern interval range, so they reappear every 20 to 35
-                // seconds rather than 40 to 50.
-                powerUpsCounter = Random.Range(minAssignCounter,maxAssignCounter);
+                powerUpsCounter = Random.Range(minPowerUpsCounter,maxPowerUpsCounter);
             }
             if (healthCounter <= 0)
             {

@@ -76,11 +76,10 @@ public class levelUIcontrol : MonoBehaviour
 
         coinText.text = playerInfo.getCoinAmount().ToString();
 
-        // For example t = 75.4 gives "1:15". Seconds are not zero-padded, and rounding can show
-        // "60" just before the minute changes.
+        // For example t = 75.4 gives "1:15". Seconds are whole and not zero-padded.
         t = Time.time - startTime;
         minutes = ((int)t / 60).ToString();
-        seconds = (t % 60).ToString("f0");
+        seconds = ((int)t % 60).ToString();
 
         timerText.text = minutes + ":" + seconds;
 

@@ -23,9 +23,7 @@ public class tankTurretRotate : MonoBehaviour
     void Start()
     {
         objectPooler = ObjectPooler.Instance;
-        // Takes the first tankCollisonCheck found in the scene, not necessarily the one on this
-        // tank.
-        tankCollisionCheck = FindObjectOfType<tankCollisonCheck>();
+        tankCollisionCheck = transform.parent.GetComponent<tankCollisonCheck>();
         target = GameObject.FindGameObjectWithTag("boss").transform;
     }
 
