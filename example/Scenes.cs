@@ -172,7 +172,9 @@ public static class Scenes
 
         spawner.dialouge = Make("Dialogue");
         spawner.tutorialText = MakeText("TutorialText", spawner.dialouge);
-        spawner.warningText = MakeText("WarningText").gameObject;
+        Text warning = MakeText("WarningText");
+        warning.text = "WARNING";
+        spawner.warningText = warning.gameObject;
         spawner.warningText.AddComponent<FlashingText>();
         spawner.arrowIndicator = MakeImage("ArrowIndicator").gameObject;
 
@@ -197,7 +199,7 @@ public static class Scenes
         skill.skillBtn = MakeButton("Skill", skill.gameObject);
         skill.imgCooldown = MakeImage("Cooldown", skill.gameObject);
         skill.imgCooldown.fillAmount = 0f;
-        GameObject umbrella = Make("umbrella", null, "shield");
+        GameObject umbrella = Make("umbrella", null, "shield", 0f, -3.5f);
         umbrella.AddComponent<Collider2D>().isTrigger = true;
         UmbrellaSkill umbrellaSkill = umbrella.AddComponent<UmbrellaSkill>();
         umbrellaSkill.umbrellaSkillIcon = MakeImage("UmbrellaIcon", skill.gameObject).gameObject;
