@@ -31,13 +31,16 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void PatternsNeverRepeatTheLastOne()
+    public void SpawnAndBossPatternsNeverRepeatTheLastOne()
     {
         Load("LevelOne");
-        int[] picks = Enumerable.Range(0, 60).Select(_ => Call<int>(Find<ObjectSpawner>(), "getRandomAssignPattern")).ToArray();
-
-        Assert.All(picks, p => Assert.InRange(p, 1, 3));
-        Assert.All(picks.Skip(1).Zip(picks), pair => Assert.NotEqual(pair.First, pair.Second));
+        ObjectSpawner spawner = Find<ObjectSpawner>();
+        foreach (object picker in new object[] { spawner, spawner.boss.GetComponent<Boss>() })
+        {
+            int[] picks = Enumerable.Range(0, 60).Select(_ => Call<int>(picker, "getRandomAssignPattern")).ToArray();
+            Assert.Equal(new[] { 1, 2, 3 }, picks.Distinct().OrderBy(p => p));
+            Assert.All(picks.Skip(1).Zip(picks), pair => Assert.NotEqual(pair.First, pair.Second));
+        }
     }
 
     [Fact]
