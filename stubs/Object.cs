@@ -42,11 +42,6 @@ namespace UnityEngine
             return base.GetHashCode();
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
         internal Object CloneObject()
         {
             return (Object)MemberwiseClone();
@@ -200,8 +195,6 @@ namespace UnityEngine
         public Transform parent { get; private set; }
 
         public Transform root => parent is null ? this : parent.root;
-
-        public int childCount => children.Count;
 
         public Vector3 position
         {
