@@ -97,7 +97,9 @@ public static class Commands
             }
             if (text == null && image == null && button == null && slider == null)
             {
-                Console.WriteLine($"  {gameObject.name} {transform.position}");
+                Rigidbody2D body = gameObject.GetComponent<Rigidbody2D>();
+                string velocity = body != null && body.velocity.magnitude > 0f ? $" velocity {body.velocity}" : "";
+                Console.WriteLine($"  {gameObject.name} {transform.position}{velocity}");
             }
         }
     }

@@ -159,6 +159,8 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
+        internal bool seen;
+
         public bool enabled { get; set; } = true;
     }
 

@@ -85,7 +85,7 @@ public class BossTests : GameTest
     }
 
     [Fact]
-    public void TouchedLandedTankFiresAtTheBossThenExplodes()
+    public void TouchedLandedTankFiresAtTheBossThenExplodesAndAMissedShellLeavesTheScreen()
     {
         Load("LevelOne");
         Wait(76.6f);
@@ -104,6 +104,12 @@ public class BossTests : GameTest
         Assert.True((boss - shell.position).magnitude < (boss - start).magnitude);
         Assert.False(tank.activeSelf);
         Assert.Equal(1, Count("tankExplode"));
+
+        GameObject trail = shell.GetChild(0).gameObject;
+        Assert.True(trail.activeInHierarchy);
+        Wait(2f);
+        Assert.False(shell.gameObject.activeSelf);
+        Assert.False(trail.activeInHierarchy);
     }
 
     [Fact]
