@@ -80,9 +80,9 @@ public class Boss : MonoBehaviour
         stateMachine.Update();
 
         healthDisplay();
-        // Health only goes down by one per bullet hit, so it reaches exactly 0 before going
-        // negative, and the bar is hidden from then on.
-        if (bossHealth == 0)
+        // Each shell hit takes one health, and two hits in one frame can take it below 0, so the
+        // boss dies at 0 or less and the bar is hidden from then on.
+        if (bossHealth <= 0)
         {
             bossDied = true;
             health.SetActive(false);

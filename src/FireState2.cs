@@ -116,6 +116,7 @@ public class FireState2 : StateStuff.State<Boss>
             {
                 coolDown = false;
                 cooldownTimer = 2f;
+                timeBtwShots = 15f;
                 movingAngle = minAngle;
             }
         }

@@ -6,6 +6,7 @@ using UnityEngine;
 /// Prewarms a fixed number of inactive objects per tag and hands them out in rotation instead of
 /// instantiating during play.
 /// </summary>
+[DefaultExecutionOrder(-1)]
 public class ObjectPooler : MonoBehaviour
 {
     [System.Serializable]

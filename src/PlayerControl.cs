@@ -19,7 +19,7 @@ public class PlayerControl : MonoBehaviour
     public float currentSpeed;
     private Animator anim;
 
-    private Touch touch;
+    private Touch touch = new Touch { phase = TouchPhase.Ended };
     public float counter=0.1f;
     public float tempcounter = 0.1f;
 

@@ -1,6 +1,7 @@
 // Stand-in for the rest of the Unity engine that the game's scripts use: time, saved settings,
 // logging, touch input, screen and camera, animator, 2D bodies and colliders (no physics runs),
-// sprites, audio sources that print what they play, and the yield and inspector attributes.
+// sprites, audio sources that print what they play, and the yield, inspector and execution order
+// attributes.
 using System;
 using System.Collections.Generic;
 
@@ -219,5 +220,16 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute
     {
+    }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public class DefaultExecutionOrder : Attribute
+    {
+        public DefaultExecutionOrder(int order)
+        {
+            this.order = order;
+        }
+
+        public int order { get; }
     }
 }

@@ -134,7 +134,7 @@ public class BossTests : GameTest
     }
 
     [Fact]
-    public void EachTurretFiresForItsOwnTank()
+    public void EachTurretFiresForItsOwnTankAndTwoShellsAtOnceFinishTheBoss()
     {
         Load("LevelOne");
         Wait(84.6f);
@@ -147,6 +147,16 @@ public class BossTests : GameTest
 
         Assert.Equal(tanks[1].transform.GetChild(0).GetChild(0).position, Active("tankBullet").transform.position);
         Assert.Equal(1, Count("tankBullet"));
+
+        Host.Touch(tanks[0].gameObject, Active("Terrain"));
+        Host.Touch(tanks[0].gameObject, Active("Player"));
+        Frame();
+        Boss boss = Find<Boss>();
+        boss.bossHealth = 1;
+        Commands.Hit("tankBullet", "Boss");
+        Commands.Hit("tankBullet", "Boss");
+        Wait(0.05f);
+        Assert.False(boss.gameObject.activeSelf);
     }
 
     [Fact]

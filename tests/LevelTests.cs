@@ -49,6 +49,8 @@ public class LevelTests : GameTest
         Load("LevelOne");
         GameObject player = Active("Player");
         Animator animator = player.GetComponent<Animator>();
+        Frame();
+        Assert.True(animator.GetBool("isIdle"));
 
         Commands.Touch(100f);
         Wait(0.5f);
