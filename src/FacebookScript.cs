@@ -36,9 +36,9 @@ public class FacebookScript : MonoBehaviour
 	/// The SDK reports whether Unity is shown; when it is hidden, the game is paused by setting the
 	/// time scale to 0.
 	/// </summary>
-	void UnityCallBack(bool Unity)
+	void UnityCallBack(bool isUnityShown)
     {
-        if(Unity)
+        if(isUnityShown)
         {
             Time.timeScale = 1f;
         }
