@@ -71,7 +71,7 @@ public class ObjectSpawner : MonoBehaviour
     private float extraFruitCounter;
 
     private int powerUpsRange;
-    private int powerUpsAvailble=0;
+    private int powerUpsAvailable=0;
     public float gravityEffect;
     public int assignedPattern;
     public int previousAssignedPattern;
@@ -200,9 +200,9 @@ public class ObjectSpawner : MonoBehaviour
             }
             // Only runs if at least one power-up was bought; Random.Range with an int max excludes
             // it, so the index stays inside the owned count.
-            if (powerUpsCounter <= 0 && powerUpsAvailble>0)
+            if (powerUpsCounter <= 0 && powerUpsAvailable>0)
             {
-                powerUpsRange = Random.Range(0, powerUpsAvailble);
+                powerUpsRange = Random.Range(0, powerUpsAvailable);
                 spawnPowerUps(powerUpsRange);
                 powerUpsCounter = Random.Range(minPowerUpsCounter,maxPowerUpsCounter);
             }
@@ -599,15 +599,15 @@ public class ObjectSpawner : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("Shield")==1)
         {
-            powerUpsAvailble++;
+            powerUpsAvailable++;
         }
         if (PlayerPrefs.GetInt("Speed")==1)
         {
-            powerUpsAvailble++;
+            powerUpsAvailable++;
         }
         if (PlayerPrefs.GetInt("Health") == 1)
         {
-            powerUpsAvailble++;
+            powerUpsAvailable++;
         }
     }
 
