@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class PlayerControl : MonoBehaviour
 {
-    private PlayerInfo player;
+    private PlayerInfo playerInfo;
     public float tempSpeed;
     private float inputX;
     private float screenHalfWidthInWorldUnits;
@@ -27,7 +27,7 @@ public class PlayerControl : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        player = FindObjectOfType<PlayerInfo>();
+        playerInfo = FindObjectOfType<PlayerInfo>();
         halfPlayerWidth = transform.localScale.x / 2f;
         // Clamp limit in world units: half the camera width plus a fixed margin, minus half the
         // player width.
@@ -44,7 +44,7 @@ public class PlayerControl : MonoBehaviour
     void Update()
     {
         // Speed is read each frame because the healthy meter and power-ups change it elsewhere.
-        tempSpeed = player.getPlayerMovementSpeed();
+        tempSpeed = playerInfo.getPlayerMovementSpeed();
         touchMove();
         if (transform.position.x < -screenHalfWidthInWorldUnits)
         {
