@@ -146,16 +146,16 @@ public class FireState : StateStuff.State<Boss>
 
         for (int i = 0; i <= _numOfProjectiles; i++)
         {
-            float projectileDirXPos = _owner.gameObject.transform.position.x + Mathf.Sin(((angle) * Mathf.PI) / 180) * radius;
-            float projectileDirYPos = _owner.gameObject.transform.position.y + Mathf.Cos(((angle) * Mathf.PI) / 180) * radius;
+            float projectileDirXPos = _owner.transform.position.x + Mathf.Sin(angle * Mathf.Deg2Rad) * radius;
+            float projectileDirYPos = _owner.transform.position.y + Mathf.Cos(angle * Mathf.Deg2Rad) * radius;
 
             Vector3 projectileVector = new Vector3(projectileDirXPos, projectileDirYPos, 0);
             // Only the direction on the unit circle is used, so every bullet moves at
             // projectileSpeed.
-            Vector3 projectileMoveDir = (projectileVector - _owner.gameObject.transform.position).normalized * projectileSpeed;
+            Vector3 projectileMoveDir = (projectileVector - _owner.transform.position).normalized * projectileSpeed;
 
             //get game object from object pooler spawn from pool
-            GameObject bullet = objectPooler.spawnFromPool("bossBullet", _owner.gameObject.transform.position, Quaternion.identity);
+            GameObject bullet = objectPooler.spawnFromPool("bossBullet", _owner.transform.position, Quaternion.identity);
             //get its velocity
             bullet.GetComponent<Rigidbody2D>().velocity = new Vector2(projectileMoveDir.x, projectileMoveDir.y);
 

@@ -149,15 +149,15 @@ public class FireState2 : StateStuff.State<Boss>
         {
 
             //the positions of the bullet
-            float projectileDirXPos = _owner.gameObject.transform.position.x + Mathf.Sin(((movingAngle) * Mathf.PI) / 180) * radius;
+            float projectileDirXPos = _owner.transform.position.x + Mathf.Sin(movingAngle * Mathf.Deg2Rad) * radius;
             // Angle is measured from +Y toward +X, so 180° points straight down.
-            float projectileDirYPos = _owner.gameObject.transform.position.y + Mathf.Cos(((movingAngle) * Mathf.PI) / 180) * radius;
+            float projectileDirYPos = _owner.transform.position.y + Mathf.Cos(movingAngle * Mathf.Deg2Rad) * radius;
 
             Vector3 projectileVector = new Vector3(projectileDirXPos, projectileDirYPos, 0);
-            Vector3 projectileMoveDir = (projectileVector - _owner.gameObject.transform.position).normalized * projectileSpeed;
+            Vector3 projectileMoveDir = (projectileVector - _owner.transform.position).normalized * projectileSpeed;
 
             //get game object from object pooler spawn from pool
-            GameObject bullet = objectPooler.spawnFromPool("bossBullet", _owner.gameObject.transform.position, Quaternion.identity);
+            GameObject bullet = objectPooler.spawnFromPool("bossBullet", _owner.transform.position, Quaternion.identity);
             //get its velocity
             bullet.GetComponent<Rigidbody2D>().velocity = new Vector2(projectileMoveDir.x, projectileMoveDir.y);
 
