@@ -120,7 +120,6 @@ public class levelUIcontrol : MonoBehaviour
     /// </summary>
     public string getTimer()
     {
-        string timer = minutes + ":" + seconds;
-        return timer;
+        return minutes + ":" + seconds;
     }
 }
