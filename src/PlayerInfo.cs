@@ -113,9 +113,9 @@ public class PlayerInfo : MonoBehaviour
     /// Subtracts the argument from health: 1 costs one heart, -1 restores one. The result is
     /// clamped to 0..maxHealth.
     /// </summary>
-    public void setPlayerHealth(int health)
+    public void setPlayerHealth(int damage)
     {
-        this.health -= health;
+        this.health -= damage;
 
         if (this.health > maxHealth)
         {
