@@ -9,14 +9,14 @@ public class tankCollisonCheck : MonoBehaviour
     private ObjectPooler objectPooler;
     private bool collisionPlayerCheck;
     private bool groundedCheck;
-    private bool counter;
-    private bool counterTerrain;
+    private bool playerTouched;
+    private bool landed;
     private float lifeTime = .1f;
     private float lifeTimeWithoutOthers = 3f;
 
     /// <summary>
-    /// Clears only the shot flags on reuse; the timers and counters are reset on each exit path
-    /// below.
+    /// Clears only the shot flags on reuse; the timers and the touched and landed flags are reset on
+    /// each exit path below.
     /// </summary>
     private void OnEnable()
     {
@@ -33,10 +33,10 @@ public class tankCollisonCheck : MonoBehaviour
     {
         // Timers only run after landing: the short one if the player has also touched the tank,
         // otherwise the 3 second one.
-        if (counter == true && counterTerrain == true)
+        if (playerTouched == true && landed == true)
         {
             lifeTime -= Time.deltaTime;
-        } else if (counterTerrain == true)
+        } else if (landed == true)
         {
             lifeTimeWithoutOthers -= Time.deltaTime;
         }
@@ -47,8 +47,8 @@ public class tankCollisonCheck : MonoBehaviour
         {
             lifeTime = 0.1f;
             lifeTimeWithoutOthers = 3f;
-            counter = false;
-            counterTerrain = false;
+            playerTouched = false;
+            landed = false;
             FindObjectOfType<AudioManager>().Play("tank");
             objectPooler.spawnFromPool("tankExplode", transform.position, transform.rotation);
             this.gameObject.SetActive(false);
@@ -56,16 +56,16 @@ public class tankCollisonCheck : MonoBehaviour
         {
             lifeTime = 0.1f;
             lifeTimeWithoutOthers = 3f;
-            counter = false;
-            counterTerrain = false;
+            playerTouched = false;
+            landed = false;
             objectPooler.spawnFromPool("tankExplode", transform.position, transform.rotation);
             this.gameObject.SetActive(false);
         } else if (lifeTimeWithoutOthers <= 0)
         {
             lifeTime = 0.1f;
             lifeTimeWithoutOthers = 3f;
-            counter = false;
-            counterTerrain = false;
+            playerTouched = false;
+            landed = false;
             objectPooler.spawnFromPool("tankExplode", transform.position, transform.rotation);
             this.gameObject.SetActive(false);
         }
@@ -80,7 +80,7 @@ public class tankCollisonCheck : MonoBehaviour
         if (other.gameObject.tag == "Player")
         {
             collisionPlayerCheck = true;
-            counter = true;
+            playerTouched = true;
         }
     }
 
@@ -89,7 +89,7 @@ public class tankCollisonCheck : MonoBehaviour
         if (other.gameObject.tag == "terrain")
         {
             groundedCheck = true;
-            counterTerrain = true;
+            landed = true;
         }
     }
 
