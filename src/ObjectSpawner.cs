@@ -38,8 +38,8 @@ public class ObjectSpawner : MonoBehaviour
     private PlayerInfo playerInfo;
     private int healthyMeterAmount;
 
-    private float healthCounter=1.4f;
-    private float maxHealthCounter = 1.4f;
+    private float healthyMeterCounter=1.4f;
+    private float maxHealthyMeterCounter = 1.4f;
     private float startTime;
     private float t;
     public int minutes;
@@ -134,7 +134,7 @@ public class ObjectSpawner : MonoBehaviour
         assignPatternCooldown -= Time.deltaTime;
         coinCounter -= Time.deltaTime;
         powerUpsCounter -= Time.deltaTime;
-        healthCounter -= Time.deltaTime;
+        healthyMeterCounter -= Time.deltaTime;
         fruitCounter -= Time.deltaTime;
         foodCounter -= Time.deltaTime;
         bossTimer -= Time.deltaTime;
@@ -206,11 +206,11 @@ public class ObjectSpawner : MonoBehaviour
                 spawnPowerUps(powerUpsRange);
                 powerUpsCounter = Random.Range(minPowerUpsCounter,maxPowerUpsCounter);
             }
-            if (healthCounter <= 0)
+            if (healthyMeterCounter <= 0)
             {
                 playerInfo.setHealthyMeter(-1);
                 healthyMeter();
-                healthCounter = maxHealthCounter;
+                healthyMeterCounter = maxHealthyMeterCounter;
             }
         }
 
@@ -585,7 +585,7 @@ public class ObjectSpawner : MonoBehaviour
         {
             maxContinueCounter = 0.8f;
             maxAssignPatternCooldown = 1.2f;
-            maxHealthCounter = 1.0f;
+            maxHealthyMeterCounter = 1.0f;
             maxFruitCounter = 2f;
             extraFruit = true;
         }
